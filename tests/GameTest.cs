@@ -34,10 +34,23 @@ public abstract class GameTest : IDisposable
         }
     }
 
-    /// <summary>Opens a map from the start menu and founds a nation there.</summary>
-    protected static void NewGame(string nation = "Avalon")
+    /// <summary>Opens a map from the start menu and founds a nation there, kingdom 1.</summary>
+    protected static void NewGame()
     {
-        Do("press newGame", "press loadBrit", "set CardDeck.nationNameInput " + nation, "click InGameMenu.stopMove", "click InGameMenu.startCreate", "key Return");
+        Do("press newGame", "press loadBrit");
+        Found("Avalon");
+    }
+
+    /// <summary>Types a name into the open nation panel and presses Return.</summary>
+    protected static void Found(string nation)
+    {
+        Do("set CardDeck.nationNameInput " + nation, "click InGameMenu.stopMove", "click InGameMenu.startCreate", "key Return");
+    }
+
+    /// <summary>Gives the cell to a kingdom, of that kingdom's origin and leader.</summary>
+    protected static void Own(int x, int y, int kingdom)
+    {
+        Find<KingdomMapController>().AssignTileKingdom(new Vector3Int(x, y, 0), kingdom, kingdom, kingdom);
     }
 
     /// <summary>Leaves only the named card in the deck and draws it.</summary>
