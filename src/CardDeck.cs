@@ -136,7 +136,6 @@ public class CardDeck : MonoBehaviour
         }
 
         isUniting = cardName == StringTable.GetString23() && !hasUnited;
-        brush.isUniting = isUniting;
         brush.uniteButton.SetActive(isUniting);
         nationPanel.SetActive(cardName == StringTable.GetString24() && !isCreated);
     }

@@ -140,8 +140,6 @@ namespace UnityEngine
         public Transform parent { get; private set; }
         internal readonly List<Transform> children = new List<Transform>();
 
-        public int childCount => children.Count;
-
         public void SetParent(Transform newParent)
         {
             SetParent(newParent, true);
@@ -245,7 +243,7 @@ namespace UnityEngine
         internal static string pendingScene;
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
-        public static int frameCount;
+        internal static int frameCount;
 
         /// <summary>Builds a scene's objects by its name; set by the host.</summary>
         public static Action<string> sceneBuilder;

@@ -38,7 +38,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Return,
         Escape,
         Minus,
