@@ -148,7 +148,7 @@ public static class Host
         {
             SetField(brush.colPic, image, Add<RawImage>(image, brush.colorEditor.transform));
         }
-        SetField(brush.colPic, "hueSlider", Add<Slider>("Hue", brush.colorEditor.transform));
+        SetField(brush.colPic, "hueSlider", AddSlider("Hue", brush.colorEditor.transform, 0, brush.colPic.UpdateSVImage));
 
         card.nationPanel = Obj("New nation", hud, false);
         card.nationNameInput = Add<TMP_InputField>("Nation name", card.nationPanel.transform);
@@ -169,16 +169,16 @@ public static class Host
         menu.weightMenu = Obj("Weights", menu.exitObject.transform);
         CardWeightPanel weights = menu.weightMenu.AddComponent<CardWeightPanel>();
         Transform panel = menu.weightMenu.transform;
-        weights.leSlider = AddSlider("Large expand", panel, 4);
-        weights.meSlider = AddSlider("Medium expand", panel, 4);
-        weights.seSlider = AddSlider("Small expand", panel, 4);
-        weights.sSlider = AddSlider("Split", panel, 2);
-        weights.ssSlider = AddSlider("Small split", panel, 2);
-        weights.uSlider = AddSlider("Union", panel, 1);
-        weights.nnSlider = AddSlider("New nation", panel, 1);
-        weights.nlSlider = AddSlider("New leader", panel, 1);
-        weights.bcSlider = AddSlider("Build castle", panel, 1);
-        weights.drawSlider = AddSlider("Drawing", panel, 4500);
+        weights.leSlider = AddSlider("Large expand", panel, 4, weights.largeExpandSlider);
+        weights.meSlider = AddSlider("Medium expand", panel, 4, weights.mediumExpandSlider);
+        weights.seSlider = AddSlider("Small expand", panel, 4, weights.smallExpandSlider);
+        weights.sSlider = AddSlider("Split", panel, 2, weights.splitSlider);
+        weights.ssSlider = AddSlider("Small split", panel, 2, weights.smallSplitSlider);
+        weights.uSlider = AddSlider("Union", panel, 1, weights.unionSlider);
+        weights.nnSlider = AddSlider("New nation", panel, 1, weights.newNationSlider);
+        weights.nlSlider = AddSlider("New leader", panel, 1, weights.newLeaderSlider);
+        weights.bcSlider = AddSlider("Build castle", panel, 1, weights.buildCastleSlider);
+        weights.drawSlider = AddSlider("Drawing", panel, 4500, weights.drawingSlider);
         weights.scroll = Add<Scrollbar>("Scroll", panel);
         Buttons(menu.weightMenu, weights, "confirmWeights");
 
@@ -233,10 +233,12 @@ public static class Host
         return Obj(name, parent, active).AddComponent<T>();
     }
 
-    static Slider AddSlider(string name, Transform parent, float value)
+    /// <summary>A slider at its starting value whose value-changed event calls the handler.</summary>
+    static Slider AddSlider(string name, Transform parent, float value, UnityAction handler)
     {
         Slider slider = Add<Slider>(name, parent);
         slider.value = value;
+        slider.onValueChanged.AddListener(changed => handler());
         return slider;
     }
 

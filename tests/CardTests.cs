@@ -10,12 +10,11 @@ public class CardTests : GameTest
     {
         NewGame();
         string[] sliders = { "le", "me", "se", "s", "ss", "u", "nn", "nl", "bc" };
-        string[] handlers = { "largeExpand", "mediumExpand", "smallExpand", "split", "smallSplit", "union", "newNation", "newLeader", "buildCastle" };
         for (int i = 0; i < 9; i++)
         {
-            Do("set CardWeightPanel." + sliders[i] + "Slider " + (i + 10), "click CardWeightPanel." + handlers[i] + "Slider");
+            Do("set CardWeightPanel." + sliders[i] + "Slider " + (i + 10));
         }
-        Do("set CardWeightPanel.drawSlider 50", "click CardWeightPanel.drawingSlider", "press confirmWeights");
+        Do("set CardWeightPanel.drawSlider 50", "press confirmWeights");
 
         List<Card> deck = Find<CardDeck>().allCards;
         Assert.Equal(9, deck.Count);

@@ -80,7 +80,7 @@ public class MapTests : GameTest
     {
         NewGame();
         Own(5, 5, 1);
-        Do("mouse 0 5 5", "press editColorButton", "set colorPicker.hueSlider 0.5", "click colorPicker.UpdateSVImage", "click colorPicker.SetSaturationValue 1 1", "press editColorButton");
+        Do("mouse 0 5 5", "press editColorButton", "set colorPicker.hueSlider 0.5", "click colorPicker.SetSaturationValue 1 1", "press editColorButton");
         Assert.Equal(Color.cyan, Find<KingdomMapController>().kingdomColors[1]);
         Assert.Equal(Color.cyan, TileColor(5, 5));
         Assert.False(Find<KingdomEditor>().colorEditor.activeSelf);

@@ -6,6 +6,7 @@ using UnityEngine.Events;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
 
     public class UnityEvent
     {
@@ -18,6 +19,21 @@ namespace UnityEngine.Events
             foreach (UnityAction call in listeners.ToArray())
             {
                 call();
+            }
+        }
+    }
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray())
+            {
+                call(arg0);
             }
         }
     }
@@ -47,7 +63,26 @@ namespace UnityEngine.UI
 
     public class Slider : MonoBehaviour
     {
-        public float value;
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        public SliderEvent onValueChanged = new SliderEvent();
+        float current;
+
+        /// <summary>Setting a different value fires onValueChanged with it.</summary>
+        public float value
+        {
+            get => current;
+            set
+            {
+                if (value != current)
+                {
+                    current = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
+        }
     }
 
     public class Scrollbar : MonoBehaviour
