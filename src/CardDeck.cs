@@ -113,7 +113,10 @@ public class CardDeck : MonoBehaviour
     public void y()
     {
         cardText.text = cardName;
-        brush.StopCoroutine(brush.currCoroutine);
+        if (brush.currCoroutine != null)
+        {
+            brush.StopCoroutine(brush.currCoroutine);
+        }
 
         bool isExpand = cardName == StringTable.GetString18() || cardName == StringTable.GetString19() || cardName == StringTable.GetString20();
         bool isSplit = cardName == StringTable.GetString21() || cardName == StringTable.GetString22();

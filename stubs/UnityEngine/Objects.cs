@@ -193,12 +193,14 @@ namespace UnityEngine
             return coroutine;
         }
 
+        /// <summary>Stops the routine by its handle; a null handle throws, as in Unity.</summary>
         public void StopCoroutine(Coroutine routine)
         {
-            if (routine != null)
+            if (routine == null)
             {
-                routine.stopped = true;
+                throw new NullReferenceException("routine is null");
             }
+            routine.stopped = true;
         }
 
         public static void print(object message)
