@@ -37,10 +37,6 @@ public class CameraController : MonoBehaviour
             float scroll = Input.GetAxis("Mouse ScrollWheel");
             Camera.main.orthographicSize -= scroll * scrollSpeed;
 
-            if (Camera.main.orthographicSize < 1)
-            {
-                Camera.main.orthographicSize = 2;
-            }
             if (Input.GetKeyDown(KeyCode.Equals))
             {
                 Camera.main.orthographicSize -= 10;
@@ -48,6 +44,10 @@ public class CameraController : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.Minus))
             {
                 Camera.main.orthographicSize += 10;
+            }
+            if (Camera.main.orthographicSize < 1)
+            {
+                Camera.main.orthographicSize = 2;
             }
 
             // Camera dragging

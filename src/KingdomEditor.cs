@@ -361,6 +361,7 @@ public class KingdomEditor : MonoBehaviour
                     inspectorName.gameObject.SetActive(true);
                     editNameInput.gameObject.SetActive(false);
                     editNameInput.text = null;
+                    isEditingName = false;
                 }
             }
 

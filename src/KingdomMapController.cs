@@ -399,7 +399,7 @@ public class KingdomMapController : MonoBehaviour
         card.nextTurn = true;
         escapeHandler.enabled = true;
         card.isBuilt = true;
-        brush.currCoroutine = StartCoroutine(brush.SelectionRoutine());
+        brush.currCoroutine = brush.StartCoroutine(brush.SelectionRoutine());
     }
 
     /// <summary>
@@ -593,7 +593,7 @@ public class KingdomMapController : MonoBehaviour
 
     public void ProtectWideTiles(Vector3Int a, int b)
     {
-        int i = -37;
+        int i = 37;
         foreach (Vector3Int m in GetTilesInRadius(a, i))
         {
             if (tileDataDict.TryGetValue(m, out TileData n))
@@ -764,7 +764,7 @@ public class KingdomMapController : MonoBehaviour
 
     public void ProtectMidTiles(Vector3Int a, int b)
     {
-        int i = -34;
+        int i = 34;
         foreach (Vector3Int m in GetTilesInRadius(a, i))
         {
             if (tileDataDict.TryGetValue(m, out TileData n))
@@ -961,7 +961,7 @@ public class KingdomMapController : MonoBehaviour
 
     public void ProtectFarTiles(Vector3Int a, int b)
     {
-        int i = -49;
+        int i = 49;
         foreach (Vector3Int m in GetTilesInRadius(a, i))
         {
             if (tileDataDict.TryGetValue(m, out TileData n))
@@ -1072,7 +1072,7 @@ public class KingdomMapController : MonoBehaviour
         card.nextTurn = true;
         escapeHandler.enabled = true;
         card.isBuilt = true;
-        brush.currCoroutine = StartCoroutine(brush.SelectionRoutine());
+        brush.currCoroutine = brush.StartCoroutine(brush.SelectionRoutine());
     }
 
     /// <summary>

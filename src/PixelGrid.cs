@@ -31,7 +31,7 @@ public class PixelGrid : MonoBehaviour
     /// </summary>
     public void Redraw()
     {
-        // Allocates a new texture on every call; the previous one is not destroyed here.
+        // Allocates a new texture on every call; the previous one is destroyed below.
         Texture2D texture = new Texture2D(width, height);
         for (int x = 0; x < width; x++)
         {
@@ -42,6 +42,12 @@ public class PixelGrid : MonoBehaviour
         }
         texture.Apply();
 
+        // Unity does not free textures and sprites that are no longer used, so the old ones go.
+        if (spriteRenderer.sprite != null)
+        {
+            Destroy(spriteRenderer.sprite.texture);
+            Destroy(spriteRenderer.sprite);
+        }
         // Rect covers the whole texture and the pivot is centred, e.g. a 10×10 grid centres on the
         // transform.
         spriteRenderer.sprite = Sprite.Create(texture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
@@ -87,8 +93,14 @@ public class PixelGrid : MonoBehaviour
         }
         texture.Apply();
 
-        spriteRenderer.sprite = Sprite.Create(texture, new Rect(-4571f, -5625f, width, height), new Vector2(-8122f, -6879f));
-        transform.localScale = new Vector3(-7516f, 9128f, -1043f);
+        // Unity does not free textures and sprites that are no longer used, so the old ones go.
+        if (spriteRenderer.sprite != null)
+        {
+            Destroy(spriteRenderer.sprite.texture);
+            Destroy(spriteRenderer.sprite);
+        }
+        spriteRenderer.sprite = Sprite.Create(texture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
+        transform.localScale = new Vector3(1, 1, 1);
     }
 
     /// <summary>

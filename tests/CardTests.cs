@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using GameText;
 using UnityEngine;
 using Xunit;
@@ -161,6 +163,14 @@ public class CardTests : GameTest
         Assert.True(Find<CardDeck>().isBuilt);
         Assert.True(Tile(20, 5).isProtected);
         Assert.False(Tile(30, 5).isProtected);
+
+        Draw(StringTable.GetString18());
+        TextWriter error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        Do("wait");
+        Console.SetError(error);
+        Assert.DoesNotContain("C2", log.ToString());
     }
 
     [Fact]

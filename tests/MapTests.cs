@@ -51,8 +51,11 @@ public class MapTests : GameTest
         Assert.Equal("Avalon", brush.inspectorName.text);
         Assert.Equal("Tiles: 1", brush.tileCountInspector.text);
 
-        Do("wait", "mouse 0 9 9");
+        Do("press editNationNameButton", "wait", "mouse 0 9 9");
         Assert.False(brush.inspectorObject.activeSelf);
+        Do("wait", "mouse 0 5 5", "press editNationNameButton");
+        Assert.Equal("Avalon", brush.editNameInput.text);
+        Assert.Equal("Avalon", Find<KingdomMapController>().kingdomNames[1]);
 
         brush.selectedNation = 0;
         Do("mouse 1 5 5");
@@ -110,7 +113,7 @@ public class MapTests : GameTest
 
         Do("scroll 1");
         Assert.Equal(5, camera.orthographicSize);
-        Do("key Equals", "wait");
+        Do("key Equals");
         Assert.Equal(2, camera.orthographicSize);
         Do("key Minus");
         Assert.Equal(12, camera.orthographicSize);
@@ -142,5 +145,9 @@ public class MapTests : GameTest
         Texture2D texture = Find<PixelGrid>().GetComponent<SpriteRenderer>().sprite.texture;
         Assert.Equal(new Color(0, 0, 1), texture.GetPixel(2, 3));
         Assert.Equal(Color.white, texture.GetPixel(9, 3));
+
+        Do("click PixelGrid.ApplySpriteFallback");
+        Assert.Equal(new Vector3(1, 1, 1), Find<PixelGrid>().transform.localScale);
+        Assert.Equal(new Color(0, 0, 1), Find<PixelGrid>().GetComponent<SpriteRenderer>().sprite.texture.GetPixel(2, 3));
     }
 }

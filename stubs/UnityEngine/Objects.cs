@@ -24,7 +24,10 @@ namespace UnityEngine
             return Engine.Copy(original, parent);
         }
 
-        /// <summary>Destroys a game object, with its children, at the end of the frame.</summary>
+        /// <summary>
+        /// Destroys a game object, with its children, at the end of the frame. Textures and sprites
+        /// hold no engine memory here, so there is nothing to free for them.
+        /// </summary>
         public static void Destroy(Object obj)
         {
             if (obj is GameObject gameObject)
@@ -193,14 +196,20 @@ namespace UnityEngine
             return coroutine;
         }
 
-        /// <summary>Stops the routine by its handle; a null handle throws, as in Unity.</summary>
+        /// <summary>
+        /// Stops the routine by its handle if this behaviour started it, as in Unity; a null handle
+        /// throws.
+        /// </summary>
         public void StopCoroutine(Coroutine routine)
         {
             if (routine == null)
             {
                 throw new NullReferenceException("routine is null");
             }
-            routine.stopped = true;
+            if (routine.owner == this)
+            {
+                routine.stopped = true;
+            }
         }
 
         public static void print(object message)
