@@ -34,7 +34,7 @@ public class CardDeck : MonoBehaviour
         {
             cardName = StringTable.GetString24();
         }
-        y();
+        PlayCard();
     }
 
     /// <summary>
@@ -103,14 +103,14 @@ public class CardDeck : MonoBehaviour
             nextTurn = true;
         }
 
-        y();
+        PlayCard();
     }
 
     /// <summary>
     /// Puts cardName's card in play, also after a load: shows its name, starts the brush routine
     /// it needs, and shows the unite button and the nation-name panel while they are wanted.
     /// </summary>
-    public void y()
+    public void PlayCard()
     {
         cardText.text = cardName;
         if (brush.currCoroutine != null)

@@ -338,7 +338,7 @@ public class InGameMenu : MonoBehaviour
 
             if (isSaving)
             {
-                save.ch();
+                save.SaveGame();
                 isSaving = false;
             }
 

@@ -572,7 +572,7 @@ public class KingdomMapController : MonoBehaviour
 
         // Runs after the card name and flags are restored but before nextTurn and turnCount are
         // set.
-        card.y();
+        card.PlayCard();
         card.nextTurn = minecraft.nextTurn;
         card.turnCount = minecraft.turns;
         // An empty deck gets a default set of nine cards with weights 4, 4, 4, 2, 2, 1, 1, 1, 1,

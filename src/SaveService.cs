@@ -18,7 +18,7 @@ public class SaveService : MonoBehaviour
     /// <summary>
     /// Called by Return while saving. A save of the same name is overwritten.
     /// </summary>
-    public void ch()
+    public void SaveGame()
     {
         GameSaveData data = new GameSaveData();
 
