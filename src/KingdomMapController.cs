@@ -38,7 +38,7 @@ public class KingdomMapController : MonoBehaviour
     public GameObject city;
     public GameObject markers;
     public GameObject nameCity;
-    private TMP_Text getText;
+    private TMP_Text cityLabel;
     public TMP_InputField cityNameInput;
 
     /// <summary>
@@ -377,10 +377,10 @@ public class KingdomMapController : MonoBehaviour
 
         brush.selectedNation = 0; //Don't delete please
         fortLocations.Add(cellPosition);
-        // The label is found by child path inside the city prefab. getText is kept so the naming
+        // The label is found by child path inside the city prefab. cityLabel is kept so the naming
         // step can write to this particular marker.
         GameObject tempObject = city_1.transform.Find(StringTable.GetString915()).gameObject.transform.Find(StringTable.GetString916()).gameObject;
-        getText = tempObject.gameObject.GetComponent<TextMeshProUGUI>();
+        cityLabel = tempObject.gameObject.GetComponent<TextMeshProUGUI>();
         brush.StopCoroutine(brush.currCoroutine);
         print(StringTable.GetString917());
     }
@@ -392,9 +392,9 @@ public class KingdomMapController : MonoBehaviour
     /// </summary>
     public void ConfirmCityName()
     {
-        getText.text = cityNameInput.text;
+        cityLabel.text = cityNameInput.text;
         nameCity.SetActive(false);
-        forts.Add(new Forts { location = cityPosition, name = getText.text });
+        forts.Add(new Forts { location = cityPosition, name = cityLabel.text });
         cityNameInput.text = null;
         card.nextTurn = true;
         escapeHandler.enabled = true;
@@ -445,10 +445,10 @@ public class KingdomMapController : MonoBehaviour
     /// Restores map, deck, forts and session state from a save. Saved cards and forts are appended
     /// to what is already in allCards and forts, not replacing it.
     /// </summary>
-    private void LoadGameData(GameSaveData minecraft)
+    private void LoadGameData(GameSaveData saveData)
     {
         weights.gameObject.SetActive(false);
-        foreach (var tile in minecraft.tiles)
+        foreach (var tile in saveData.tiles)
         {
             Vector3Int position = tile.position;
             if (!tileDataDict.TryGetValue(position, out TileData td))
@@ -492,7 +492,7 @@ public class KingdomMapController : MonoBehaviour
                 tilemap.SetColor(position, td.tileColor);
             }
         }
-        foreach (var cardSave in minecraft.cards)
+        foreach (var cardSave in saveData.cards)
         {
             Card newCard = new Card
             {
@@ -501,7 +501,7 @@ public class KingdomMapController : MonoBehaviour
             };
             card.allCards.Add(newCard);
         }
-        foreach (var fortSave in minecraft.forts)
+        foreach (var fortSave in saveData.forts)
         {
             Forts fort = new Forts
             {
@@ -521,49 +521,49 @@ public class KingdomMapController : MonoBehaviour
         }
 
         // Rebuild kingdoms
-        kingdomNames = new List<string>(minecraft.kingdoms.Count);
-        kingdomColors = new List<Color>(minecraft.kingdoms.Count);
-        for (int i = 0; i < minecraft.kingdoms.Count; i++)
+        kingdomNames = new List<string>(saveData.kingdoms.Count);
+        kingdomColors = new List<Color>(saveData.kingdoms.Count);
+        for (int i = 0; i < saveData.kingdoms.Count; i++)
         {
-            kingdomNames.Add(minecraft.kingdoms[i].kingdomName);
-            kingdomColors.Add(minecraft.kingdoms[i].kingdomColor);
+            kingdomNames.Add(saveData.kingdoms[i].kingdomName);
+            kingdomColors.Add(saveData.kingdoms[i].kingdomColor);
         }
 
         // Rebuild leaders
-        leaderNames = new List<string>(minecraft.leaders.Count);
+        leaderNames = new List<string>(saveData.leaders.Count);
         // leaderNames, leaderTraits and terrainTraits are parallel lists: index i in each refers
         // to the same saved leader.
-        leaderTraits = new List<string>(minecraft.leaders.Count);
-        terrainTraits = new List<string>(minecraft.leaders.Count);
-        for (int i = 0; i < minecraft.leaders.Count; i++)
+        leaderTraits = new List<string>(saveData.leaders.Count);
+        terrainTraits = new List<string>(saveData.leaders.Count);
+        for (int i = 0; i < saveData.leaders.Count; i++)
         {
-            leaderNames.Add(minecraft.leaders[i].leaderName);
-            leaderTraits.Add(minecraft.leaders[i].trait);
-            terrainTraits.Add(minecraft.leaders[i].terrain);
+            leaderNames.Add(saveData.leaders[i].leaderName);
+            leaderTraits.Add(saveData.leaders[i].trait);
+            terrainTraits.Add(saveData.leaders[i].terrain);
         }
 
         // Rebuild origins
-        originNames = new List<string>(minecraft.origins.Count);
-        originColors = new List<Color>(minecraft.origins.Count);
-        for (int i = 0; i < minecraft.origins.Count; i++)
+        originNames = new List<string>(saveData.origins.Count);
+        originColors = new List<Color>(saveData.origins.Count);
+        for (int i = 0; i < saveData.origins.Count; i++)
         {
-            originNames.Add(minecraft.origins[i].originName);
-            originColors.Add(minecraft.origins[i].originColor);
+            originNames.Add(saveData.origins[i].originName);
+            originColors.Add(saveData.origins[i].originColor);
         }
 
-        card.cardName = minecraft.cardName;
-        card.isCreated = minecraft.isCreated;
-        brush.colorPower = minecraft.colorPower;
-        brush.maxPower = minecraft.maxPower;
-        brush.normalPower = minecraft.normalPower;
-        brush.selectedNation = minecraft.selectedNation;
-        brush.selectedOrigin = minecraft.selectedOrigin;
-        brush.pickedLeader = minecraft.pickedLeader;
-        brush.splitNation = minecraft.splitNation;
-        card.hasUnited = minecraft.hasUnited;
-        card.isBuilt = minecraft.isBuilt;
+        card.cardName = saveData.cardName;
+        card.isCreated = saveData.isCreated;
+        brush.colorPower = saveData.colorPower;
+        brush.maxPower = saveData.maxPower;
+        brush.normalPower = saveData.normalPower;
+        brush.selectedNation = saveData.selectedNation;
+        brush.selectedOrigin = saveData.selectedOrigin;
+        brush.pickedLeader = saveData.pickedLeader;
+        brush.splitNation = saveData.splitNation;
+        card.hasUnited = saveData.hasUnited;
+        card.isBuilt = saveData.isBuilt;
         // Keeps the saved list itself, so later city placements add to the save data's list.
-        fortLocations = minecraft.fortLocations;
+        fortLocations = saveData.fortLocations;
         // A save with no card name falls back to a default card.
         if (card.cardName == null)
         {
@@ -573,8 +573,8 @@ public class KingdomMapController : MonoBehaviour
         // Runs after the card name and flags are restored but before nextTurn and turnCount are
         // set.
         card.PlayCard();
-        card.nextTurn = minecraft.nextTurn;
-        card.turnCount = minecraft.turns;
+        card.nextTurn = saveData.nextTurn;
+        card.turnCount = saveData.turns;
         // An empty deck gets a default set of nine cards with weights 4, 4, 4, 2, 2, 1, 1, 1, 1,
         // which adds up to 20.
         if (card.allCards.Count == 0)
@@ -667,7 +667,7 @@ public class KingdomMapController : MonoBehaviour
         brush.selectedNation = 0; //Don't delete please
         fortLocations.Add(cellPosition);
         GameObject tempObject = city_1.transform.Find(StringTable.GetString934()).gameObject.transform.Find(StringTable.GetString935()).gameObject;
-        getText = tempObject.gameObject.GetComponent<TextMeshProUGUI>();
+        cityLabel = tempObject.gameObject.GetComponent<TextMeshProUGUI>();
         brush.StopCoroutine(brush.currCoroutine);
         print(StringTable.GetString936());
     }
@@ -1054,20 +1054,20 @@ public class KingdomMapController : MonoBehaviour
         brush.selectedNation = 0;
         fortLocations.Add(cellPosition);
         GameObject tempObject = city_1.transform.Find(StringTable.GetString919()).gameObject.transform.Find(StringTable.GetString920()).gameObject;
-        getText = tempObject.gameObject.GetComponent<TextMeshProUGUI>();
+        cityLabel = tempObject.gameObject.GetComponent<TextMeshProUGUI>();
         brush.StopCoroutine(brush.currCoroutine);
         print(StringTable.GetString943());
     }
 
     /// <summary>
-    /// Same as ConfirmCityName. The text is read back from getText, so the stored name equals what
+    /// Same as ConfirmCityName. The text is read back from cityLabel, so the stored name equals what
     /// the label shows.
     /// </summary>
     public void NameCity()
     {
-        getText.text = cityNameInput.text;
+        cityLabel.text = cityNameInput.text;
         nameCity.SetActive(false);
-        forts.Add(new Forts { location = cityPosition, name = getText.text });
+        forts.Add(new Forts { location = cityPosition, name = cityLabel.text });
         cityNameInput.text = null;
         card.nextTurn = true;
         escapeHandler.enabled = true;
