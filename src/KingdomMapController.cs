@@ -70,16 +70,16 @@ public class KingdomMapController : MonoBehaviour
     /// Also writes tileColor into TileData so a save and the political view keep the new colour,
     /// not just the tilemap.
     /// </summary>
-    public void SetKingdomColor(int a, Color b)
+    public void SetKingdomColor(int kingdomIndex, Color color)
     {
-        foreach (KeyValuePair<Vector3Int, TileData> c in tileDataDict)
+        foreach (KeyValuePair<Vector3Int, TileData> entry in tileDataDict)
         {
-            Vector3Int d = c.Key;
-            TileData e = c.Value;
-            if (e.kingdomIndex == a)
+            Vector3Int cellPosition = entry.Key;
+            TileData tileData = entry.Value;
+            if (tileData.kingdomIndex == kingdomIndex)
             {
-                e.tileColor = b;
-                tilemap.SetColor(d, b);
+                tileData.tileColor = color;
+                tilemap.SetColor(cellPosition, color);
             }
         }
     }
@@ -127,13 +127,13 @@ public class KingdomMapController : MonoBehaviour
     /// Counts TileData entries, not painted tiles. The count for kingdom 0 includes the empty cells
     /// the view modes added to the dictionary.
     /// </summary>
-    public int CountKingdomTiles(int a)
+    public int CountKingdomTiles(int kingdomIndex)
     {
         int tileCount = 0;
 
-        foreach (TileData d in tileDataDict.Values)
+        foreach (TileData tileData in tileDataDict.Values)
         {
-            if (d.kingdomIndex == a)
+            if (tileData.kingdomIndex == kingdomIndex)
             {
                 tileCount++;
             }
@@ -235,44 +235,44 @@ public class KingdomMapController : MonoBehaviour
         card.nextTurn = true;
     }
 
-    public void ProtectCityZone(Vector3Int a, int b, int c)
+    public void ProtectCityZone(Vector3Int center, int radius, int kingdomIndex)
     {
-        foreach (Vector3Int d in GetTilesInRadius(a, b))
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(d, out TileData e))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                if (e.kingdomIndex == c)
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    e.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
     }
-    public void RecolorKingdomTiles(int a, Color b)
+    public void RecolorKingdomTiles(int kingdomIndex, Color color)
     {
-        foreach (KeyValuePair<Vector3Int, TileData> c in tileDataDict)
+        foreach (KeyValuePair<Vector3Int, TileData> entry in tileDataDict)
         {
-            Vector3Int d = c.Key;
-            TileData e = c.Value;
-            if (e.kingdomIndex == a)
+            Vector3Int cellPosition = entry.Key;
+            TileData tileData = entry.Value;
+            if (tileData.kingdomIndex == kingdomIndex)
             {
-                e.tileColor = b;
-                tilemap.SetColor(d, b);
+                tileData.tileColor = color;
+                tilemap.SetColor(cellPosition, color);
             }
         }
     }
 
-    public int CountKingdomArea(int a)
+    public int CountKingdomArea(int kingdomIndex)
     {
-        int i = 0;
-        foreach (TileData l in tileDataDict.Values)
+        int tileCount = 0;
+        foreach (TileData tileData in tileDataDict.Values)
         {
-            if (l.kingdomIndex == a)
+            if (tileData.kingdomIndex == kingdomIndex)
             {
-                i++;
+                tileCount++;
             }
         }
-        return i;
+        return tileCount;
     }
 
     public void MergeKingdomTiles(int oldKingdomIndex, int newkingdomIndex, int originIndex, int leaderIndex)
@@ -311,17 +311,17 @@ public class KingdomMapController : MonoBehaviour
         }
     }
 
-    public void ProtectNearbyTiles(Vector3Int a, int b)
+    public void ProtectNearbyTiles(Vector3Int center, int kingdomIndex)
     {
-        int i = 28;
-        foreach (Vector3Int m in GetTilesInRadius(a, i))
+        int radius = 28;
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(m, out TileData n))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                n.isProtected = false;
-                if (n.kingdomIndex == b)
+                tileData.isProtected = false;
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    n.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
@@ -591,17 +591,17 @@ public class KingdomMapController : MonoBehaviour
         }
     }
 
-    public void ProtectWideTiles(Vector3Int a, int b)
+    public void ProtectWideTiles(Vector3Int center, int kingdomIndex)
     {
-        int i = 37;
-        foreach (Vector3Int m in GetTilesInRadius(a, i))
+        int radius = 37;
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(m, out TileData n))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                n.isProtected = false;
-                if (n.kingdomIndex == b)
+                tileData.isProtected = false;
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    n.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
@@ -735,44 +735,44 @@ public class KingdomMapController : MonoBehaviour
         }
     }
 
-    public void ProtectCityZoneAlt(Vector3Int a, int b, int c)
+    public void ProtectCityZoneAlt(Vector3Int center, int radius, int kingdomIndex)
     {
-        foreach (Vector3Int d in GetTilesInRadius(a, b))
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(d, out TileData e))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                if (e.kingdomIndex == c)
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    e.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
     }
 
-    public int TallyKingdomTiles(int a)
+    public int TallyKingdomTiles(int kingdomIndex)
     {
-        int i = 0;
-        foreach (TileData l in tileDataDict.Values)
+        int tileCount = 0;
+        foreach (TileData tileData in tileDataDict.Values)
         {
-            if (l.kingdomIndex == a)
+            if (tileData.kingdomIndex == kingdomIndex)
             {
-                i++;
+                tileCount++;
             }
         }
-        return i;
+        return tileCount;
     }
 
-    public void ProtectMidTiles(Vector3Int a, int b)
+    public void ProtectMidTiles(Vector3Int center, int kingdomIndex)
     {
-        int i = 34;
-        foreach (Vector3Int m in GetTilesInRadius(a, i))
+        int radius = 34;
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(m, out TileData n))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                n.isProtected = false;
-                if (n.kingdomIndex == b)
+                tileData.isProtected = false;
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    n.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
@@ -809,15 +809,15 @@ public class KingdomMapController : MonoBehaviour
         }
     }
 
-    public void ProtectSectorZone(Vector3Int a, int b, int c)
+    public void ProtectSectorZone(Vector3Int center, int radius, int kingdomIndex)
     {
-        foreach (Vector3Int d in GetTilesInRadius(a, b))
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(d, out TileData e))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                if (e.kingdomIndex == c)
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    e.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
@@ -825,47 +825,47 @@ public class KingdomMapController : MonoBehaviour
 
     /// <summary>
     /// Clears protection on every tile within radius 20, then protects only the tiles owned by
-    /// kingdom b. Tiles of other kingdoms inside the disc lose any protection set earlier.
+    /// kingdomIndex. Tiles of other kingdoms inside the disc lose any protection set earlier.
     /// </summary>
-    public void ProtectFortZone(Vector3Int a, int b)
+    public void ProtectFortZone(Vector3Int center, int kingdomIndex)
     {
-        int i = 20;
-        foreach (Vector3Int m in GetTilesInRadius(a, i))
+        int radius = 20;
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(m, out TileData n))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                n.isProtected = false;
-                if (n.kingdomIndex == b)
+                tileData.isProtected = false;
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    n.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
     }
 
-    public void ProtectRingZone(Vector3Int a, int b, int c)
+    public void ProtectRingZone(Vector3Int center, int radius, int kingdomIndex)
     {
-        foreach (Vector3Int d in GetTilesInRadius(a, b))
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(d, out TileData e))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                if (e.kingdomIndex == c)
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    e.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
     }
 
-    public void ProtectOuterZone(Vector3Int a, int b, int c)
+    public void ProtectOuterZone(Vector3Int center, int radius, int kingdomIndex)
     {
-        foreach (Vector3Int d in GetTilesInRadius(a, b))
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(d, out TileData e))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                if (e.kingdomIndex == c)
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    e.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
@@ -959,17 +959,17 @@ public class KingdomMapController : MonoBehaviour
         }
     }
 
-    public void ProtectFarTiles(Vector3Int a, int b)
+    public void ProtectFarTiles(Vector3Int center, int kingdomIndex)
     {
-        int i = 49;
-        foreach (Vector3Int m in GetTilesInRadius(a, i))
+        int radius = 49;
+        foreach (Vector3Int cellPosition in GetTilesInRadius(center, radius))
         {
-            if (tileDataDict.TryGetValue(m, out TileData n))
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData))
             {
-                n.isProtected = false;
-                if (n.kingdomIndex == b)
+                tileData.isProtected = false;
+                if (tileData.kingdomIndex == kingdomIndex)
                 {
-                    n.isProtected = true;
+                    tileData.isProtected = true;
                 }
             }
         }
@@ -1079,16 +1079,16 @@ public class KingdomMapController : MonoBehaviour
     /// Updates both the stored tileColor and the tilemap, so the colour survives a mode switch back
     /// to the political view.
     /// </summary>
-    public void PaintKingdomTiles(int a, Color b)
+    public void PaintKingdomTiles(int kingdomIndex, Color color)
     {
-        foreach (KeyValuePair<Vector3Int, TileData> c in tileDataDict)
+        foreach (KeyValuePair<Vector3Int, TileData> entry in tileDataDict)
         {
-            Vector3Int d = c.Key;
-            TileData e = c.Value;
-            if (e.kingdomIndex == a)
+            Vector3Int cellPosition = entry.Key;
+            TileData tileData = entry.Value;
+            if (tileData.kingdomIndex == kingdomIndex)
             {
-                e.tileColor = b;
-                tilemap.SetColor(d, b);
+                tileData.tileColor = color;
+                tilemap.SetColor(cellPosition, color);
             }
         }
     }
