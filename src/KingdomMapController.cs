@@ -219,15 +219,15 @@ public class KingdomMapController : MonoBehaviour
     /// </summary>
     public void AnnexKingdomTiles(int oldKingdomIndex, int newkingdomIndex, int originIndex, int leaderIndex)
     {
-        foreach (Vector3Int a in tilemap.cellBounds.allPositionsWithin)
+        foreach (Vector3Int cellPosition in tilemap.cellBounds.allPositionsWithin)
         {
-            if (tileDataDict.TryGetValue(a, out TileData b) && b.kingdomIndex == oldKingdomIndex)
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData) && tileData.kingdomIndex == oldKingdomIndex)
             {
-                b.originIndex = originIndex;
-                b.kingdomIndex = newkingdomIndex;
+                tileData.originIndex = originIndex;
+                tileData.kingdomIndex = newkingdomIndex;
                 // Also sets tileColor and leaderIndex, which the two lines above do not set.
-                AssignTileKingdom(a, newkingdomIndex, originIndex, leaderIndex);
-                tilemap.SetColor(a, kingdomColors[newkingdomIndex]);
+                AssignTileKingdom(cellPosition, newkingdomIndex, originIndex, leaderIndex);
+                tilemap.SetColor(cellPosition, kingdomColors[newkingdomIndex]);
             }
         }
         card.isUniting = false;
@@ -277,14 +277,14 @@ public class KingdomMapController : MonoBehaviour
 
     public void MergeKingdomTiles(int oldKingdomIndex, int newkingdomIndex, int originIndex, int leaderIndex)
     {
-        foreach (Vector3Int a in tilemap.cellBounds.allPositionsWithin)
+        foreach (Vector3Int cellPosition in tilemap.cellBounds.allPositionsWithin)
         {
-            if (tileDataDict.TryGetValue(a, out TileData b) && b.kingdomIndex == oldKingdomIndex)
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData) && tileData.kingdomIndex == oldKingdomIndex)
             {
-                b.originIndex = originIndex;
-                b.kingdomIndex = newkingdomIndex;
-                AssignTileKingdom(a, newkingdomIndex, originIndex, leaderIndex);
-                tilemap.SetColor(a, kingdomColors[newkingdomIndex]);
+                tileData.originIndex = originIndex;
+                tileData.kingdomIndex = newkingdomIndex;
+                AssignTileKingdom(cellPosition, newkingdomIndex, originIndex, leaderIndex);
+                tilemap.SetColor(cellPosition, kingdomColors[newkingdomIndex]);
             }
         }
         card.isUniting = false;
@@ -297,17 +297,17 @@ public class KingdomMapController : MonoBehaviour
     /// </summary>
     public void ReapplyFortInfluence()
     {
-        foreach (Vector3Int c in fortLocations)
+        foreach (Vector3Int fortLocation in fortLocations)
         {
-            if (!tileDataDict.TryGetValue(c, out TileData d))
+            if (!tileDataDict.TryGetValue(fortLocation, out TileData tileData))
             {
-                d = new TileData();
-                tileDataDict[c] = d;
+                tileData = new TileData();
+                tileDataDict[fortLocation] = tileData;
             }
             // A fort cell with no entry gets a new TileData, so its kingdomIndex is the TileData
             // default.
-            int kingdomIndex = d.kingdomIndex;
-            ProtectFortZone(c, kingdomIndex);
+            int kingdomIndex = tileData.kingdomIndex;
+            ProtectFortZone(fortLocation, kingdomIndex);
         }
     }
 
@@ -429,15 +429,15 @@ public class KingdomMapController : MonoBehaviour
 
     public void RestoreFortInfluence()
     {
-        foreach (Vector3Int c in fortLocations)
+        foreach (Vector3Int fortLocation in fortLocations)
         {
-            if (!tileDataDict.TryGetValue(c, out TileData d))
+            if (!tileDataDict.TryGetValue(fortLocation, out TileData tileData))
             {
-                d = new TileData();
-                tileDataDict[c] = d;
+                tileData = new TileData();
+                tileDataDict[fortLocation] = tileData;
             }
-            int kingdomIndex = d.kingdomIndex;
-            ProtectFortZone(c, kingdomIndex);
+            int kingdomIndex = tileData.kingdomIndex;
+            ProtectFortZone(fortLocation, kingdomIndex);
         }
     }
 
@@ -634,15 +634,15 @@ public class KingdomMapController : MonoBehaviour
     /// </summary>
     public void Update()
     {
-        foreach (Vector3Int c in fortLocations)
+        foreach (Vector3Int fortLocation in fortLocations)
         {
-            if (!tileDataDict.TryGetValue(c, out TileData d))
+            if (!tileDataDict.TryGetValue(fortLocation, out TileData tileData))
             {
-                d = new TileData();
-                tileDataDict[c] = d;
+                tileData = new TileData();
+                tileDataDict[fortLocation] = tileData;
             }
-            int kingdomIndex = d.kingdomIndex;
-            ProtectFortZone(c, kingdomIndex);
+            int kingdomIndex = tileData.kingdomIndex;
+            ProtectFortZone(fortLocation, kingdomIndex);
         }
     }
 
@@ -780,14 +780,14 @@ public class KingdomMapController : MonoBehaviour
 
     public void ConquerKingdomTiles(int oldKingdomIndex, int newkingdomIndex, int originIndex, int leaderIndex)
     {
-        foreach (Vector3Int a in tilemap.cellBounds.allPositionsWithin)
+        foreach (Vector3Int cellPosition in tilemap.cellBounds.allPositionsWithin)
         {
-            if (tileDataDict.TryGetValue(a, out TileData b) && b.kingdomIndex == oldKingdomIndex)
+            if (tileDataDict.TryGetValue(cellPosition, out TileData tileData) && tileData.kingdomIndex == oldKingdomIndex)
             {
-                b.originIndex = originIndex;
-                b.kingdomIndex = newkingdomIndex;
-                AssignTileKingdom(a, newkingdomIndex, originIndex, leaderIndex);
-                tilemap.SetColor(a, kingdomColors[newkingdomIndex]);
+                tileData.originIndex = originIndex;
+                tileData.kingdomIndex = newkingdomIndex;
+                AssignTileKingdom(cellPosition, newkingdomIndex, originIndex, leaderIndex);
+                tilemap.SetColor(cellPosition, kingdomColors[newkingdomIndex]);
             }
         }
         card.isUniting = false;
@@ -797,15 +797,15 @@ public class KingdomMapController : MonoBehaviour
 
     public void ApplyFortInfluence()
     {
-        foreach (Vector3Int c in fortLocations)
+        foreach (Vector3Int fortLocation in fortLocations)
         {
-            if (!tileDataDict.TryGetValue(c, out TileData d))
+            if (!tileDataDict.TryGetValue(fortLocation, out TileData tileData))
             {
-                d = new TileData();
-                tileDataDict[c] = d;
+                tileData = new TileData();
+                tileDataDict[fortLocation] = tileData;
             }
-            int kingdomIndex = d.kingdomIndex;
-            ProtectFortZone(c, kingdomIndex);
+            int kingdomIndex = tileData.kingdomIndex;
+            ProtectFortZone(fortLocation, kingdomIndex);
         }
     }
 
@@ -1019,15 +1019,15 @@ public class KingdomMapController : MonoBehaviour
 
     public void RefreshFortInfluence()
     {
-        foreach (Vector3Int c in fortLocations)
+        foreach (Vector3Int fortLocation in fortLocations)
         {
-            if (!tileDataDict.TryGetValue(c, out TileData d))
+            if (!tileDataDict.TryGetValue(fortLocation, out TileData tileData))
             {
-                d = new TileData();
-                tileDataDict[c] = d;
+                tileData = new TileData();
+                tileDataDict[fortLocation] = tileData;
             }
-            int kingdomIndex = d.kingdomIndex;
-            ProtectFortZone(c, kingdomIndex);
+            int kingdomIndex = tileData.kingdomIndex;
+            ProtectFortZone(fortLocation, kingdomIndex);
         }
     }
 
