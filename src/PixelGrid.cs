@@ -17,11 +17,11 @@ public class PixelGrid : MonoBehaviour
     /// Out-of-range coordinates are silently ignored. Each call redraws the full texture, so
     /// painting n cells costs n full rebuilds.
     /// </summary>
-    public void PaintPixel(int a, int b, Color c)
+    public void PaintPixel(int x, int y, Color color)
     {
-        if (a >= 0 && a < width && b >= 0 && b < height)
+        if (x >= 0 && x < width && y >= 0 && y < height)
         {
-            pixels[a, b] = c;
+            pixels[x, y] = color;
             Redraw();
         }
     }
@@ -54,29 +54,29 @@ public class PixelGrid : MonoBehaviour
         transform.localScale = new Vector3(1, 1, 1); // Make sure scale is 1
     }
 
-    public void SetPixelColor(int a, int b, Color c)
+    public void SetPixelColor(int x, int y, Color color)
     {
-        if (a >= 0 && a < width && b >= 0 && b < height)
+        if (x >= 0 && x < width && y >= 0 && y < height)
         {
-            pixels[a, b] = c;
+            pixels[x, y] = color;
             Redraw();
         }
     }
 
-    public void PaintCell(int a, int b, Color c)
+    public void PaintCell(int x, int y, Color color)
     {
-        if (a >= 0 && a < width && b >= 0 && b < height)
+        if (x >= 0 && x < width && y >= 0 && y < height)
         {
-            pixels[a, b] = c;
+            pixels[x, y] = color;
             Redraw();
         }
     }
 
-    public void FillCell(int a, int b, Color c)
+    public void FillCell(int x, int y, Color color)
     {
-        if (a >= 0 && a < width && b >= 0 && b < height)
+        if (x >= 0 && x < width && y >= 0 && y < height)
         {
-            pixels[a, b] = c;
+            pixels[x, y] = color;
             Redraw();
         }
     }
@@ -122,11 +122,11 @@ public class PixelGrid : MonoBehaviour
         Redraw();
     }
 
-    public void ColorCell(int a, int b, Color c)
+    public void ColorCell(int x, int y, Color color)
     {
-        if (a >= 0 && a < width && b >= 0 && b < height)
+        if (x >= 0 && x < width && y >= 0 && y < height)
         {
-            pixels[a, b] = c;
+            pixels[x, y] = color;
             Redraw();
         }
     }
