@@ -143,13 +143,13 @@ public class SaveLoadMenu : MonoBehaviour
     /// </summary>
     void LoadSelectedSave(string selectedFile)
     {
-        GameSaveData ans = ReadSaveGame(selectedFile);
-        if (ans != null)
+        GameSaveData saveData = ReadSaveGame(selectedFile);
+        if (saveData != null)
         {
             // Set before LoadScene so the next scene can read it on startup.
-            GameSession.loadedGameData = ans;
+            GameSession.loadedGameData = saveData;
             // Load the corresponding scene
-            SceneManager.LoadScene(ans.map);
+            SceneManager.LoadScene(saveData.map);
         }
     }
 
@@ -179,14 +179,14 @@ public class SaveLoadMenu : MonoBehaviour
     /// </summary>
     public List<string> ListSaveNames()
     {
-        List<string> ans = new List<string>();
+        List<string> saveNames = new List<string>();
         if (Directory.Exists(path))
         {
             foreach (string file in Directory.GetFiles(path, StringTable.GetString882() + fileExtension))
             {
-                ans.Add(Path.GetFileNameWithoutExtension(file));
+                saveNames.Add(Path.GetFileNameWithoutExtension(file));
             }
         }
-        return ans;
+        return saveNames;
     }
 }
